@@ -17,7 +17,7 @@ public class Helidropzone : MonoBehaviour {
             (gameObject.transform.parent).gameObject.SetActive(false);
             for(int i=0;i< peoples.Length;i++)
             {
-                peoples[i].GetComponent<Animation_Handler>().pickUp = true;
+                peoples[i].GetComponent<Animation_Handler_Water>().pickUp = true;
                 // These stop the helicopter and give up camera and joystick control until the lift
                 // completes.
                 physicsEngine.GetComponent<Helicopter_Physics>().functionBrakes(false);
