@@ -53,7 +53,7 @@ public static class Program
     /// <summary>
     /// Runs one command; false where the line can't be read.
     /// </summary>
-    static bool Do(string command, string[] args)
+    internal static bool Do(string command, string[] args)
     {
         string name = string.Join(" ", args);
         float x = 0, y = 0;
