@@ -51,12 +51,13 @@ namespace UnityEngine
                 b.awoken = true;
                 Call(b, "Awake");
             }
-            foreach (MonoBehaviour b in Live().Where(b => !b.started).ToList())
+            List<MonoBehaviour> live = Live().ToList();
+            foreach (MonoBehaviour b in live.Where(b => !b.started))
             {
                 b.started = true;
                 Call(b, "Start");
             }
-            foreach (MonoBehaviour b in Live().ToList())
+            foreach (MonoBehaviour b in live)
                 if (b.gameObject.activeInHierarchy) Call(b, "Update");
             foreach (Routine routine in routines.ToList())
             {
@@ -64,7 +65,7 @@ namespace UnityEngine
                 routine.Step();
             }
             routines.RemoveAll(r => r.stopped);
-            foreach (MonoBehaviour b in Live().ToList())
+            foreach (MonoBehaviour b in live)
                 if (b.gameObject.activeInHierarchy) Call(b, "LateUpdate");
             if (pending != null) Load(pending);
         }
