@@ -108,7 +108,7 @@ public class GameTests
         Assert.Equal(0.5f, Find("Top Blades").GetComponent<Animation>()["topBlades4th"].speed);
         Assert.Equal(0.5f, Find("Back Blades").GetComponent<Animation>()["backBlades4th"].speed);
         Assert.Equal(0.5f, Find("Engine").GetComponent<AudioSource>().pitch);
-        Assert.Equal((0f, 0.25f), (c.mat[0].color.a, c.mat2[0].color.a));
+        Assert.Equal((0.5f, 0.25f), (c.mat[0].color.a, c.mat2[0].color.a));
         Assert.Equal("Transparent/Diffuse", c.mat[0].shader.name);
         Assert.False(c.joypad.activeSelf);
 
@@ -282,7 +282,7 @@ public class GameTests
             c.lgmissileCount = 1;
             Play("click fireGuidedMissile", "click selectMissile", "click fireMissile");
             Assert.True(c.crossHair[heli - 1].activeSelf && Sounds("Heli" + heli + " Gun") && Sounds("Heli" + heli + " Rocket Launcher") && Sounds("Heli" + heli + " Guided System"));
-            Assert.Equal(0.5f, c.mat2[heli - 1].color.a);
+            Assert.Equal((0f, 0.5f), (c.mat[heli - 1].color.a, c.mat2[heli - 1].color.a));
         }
     }
 
