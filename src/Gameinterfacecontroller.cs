@@ -109,8 +109,8 @@ public class Gameinterfacecontroller : MonoBehaviour
             // only the active one is linked.
             helicopters[0].transform.parent.GetChild(0).GetComponent<HingeJoint>().connectedBody = helicopters[0].GetComponent<Rigidbody>();
             // Blade animations start frozen; Onpowerchanged sets their speed from the slider.
-            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>().GetComponent<Animation>()["topBlades4th"].speed = 0f;
-            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>().GetComponent<Animation>()["backBlades4th"].speed = 0f;
+            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["topBlades4th"].speed = 0f;
+            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["backBlades4th"].speed = 0f;
 
             // Body material starts fully opaque and the second material fully transparent; the
             // slider cross-fades them.
@@ -121,8 +121,8 @@ public class Gameinterfacecontroller : MonoBehaviour
         {
             helicopters[1].SetActive(true);
             helicopters[1].transform.parent.GetChild(0).GetComponent<HingeJoint>().connectedBody = helicopters[1].GetComponent<Rigidbody>();
-            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>().GetComponent<Animation>()["top_blades_2nd Heli"].speed = 0f;
-            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>().GetComponent<Animation>()["tail_2nd Helicopter"].speed = 0f;
+            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["top_blades_2nd Heli"].speed = 0f;
+            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["tail_2nd Helicopter"].speed = 0f;
 
             mat[1].SetColor("_Color", new Color(mat[1].color.r, mat[1].color.g, mat[1].color.b, 1.0f));
             mat2[1].SetColor("_Color", new Color(mat2[1].color.r, mat2[1].color.g, mat2[1].color.b, 0.0f));
@@ -131,8 +131,8 @@ public class Gameinterfacecontroller : MonoBehaviour
         {
             helicopters[2].SetActive(true);
             helicopters[2].transform.parent.GetChild(0).GetComponent<HingeJoint>().connectedBody = helicopters[2].GetComponent<Rigidbody>();
-            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>().GetComponent<Animation>()["top_blades_2nd Heli"].speed = 0f;
-            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>().GetComponent<Animation>()["tail_2nd Helicopter"].speed = 0f;
+            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["top_blades_2nd Heli"].speed = 0f;
+            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["tail_2nd Helicopter"].speed = 0f;
 
             mat[2].SetColor("_Color", new Color(mat[2].color.r, mat[2].color.g, mat[2].color.b, 1.0f));
             mat2[2].SetColor("_Color", new Color(mat2[2].color.r, mat2[2].color.g, mat2[2].color.b, 0.0f));
@@ -223,8 +223,8 @@ public class Gameinterfacecontroller : MonoBehaviour
     /// </summary>
     IEnumerator htf()
     {
-        howTofly.GetComponent<Animation>().GetComponent<Animation>().CrossFade("bigDialogAnimations");
-        yield return new WaitForSeconds(3.0f); ;
+        howTofly.GetComponent<Animation>().CrossFade("bigDialogAnimations");
+        yield return new WaitForSeconds(3.0f);
 
         howTofly.SetActive(false);
         count++;
@@ -233,8 +233,8 @@ public class Gameinterfacecontroller : MonoBehaviour
     }
     IEnumerator lngds()
     {
-        legends.GetComponent<Animation>().GetComponent<Animation>().CrossFade("bigDialogAnimations");
-        yield return new WaitForSeconds(3.0f); ;
+        legends.GetComponent<Animation>().CrossFade("bigDialogAnimations");
+        yield return new WaitForSeconds(3.0f);
 
         legends.SetActive(false);
         StartCoroutine("delay");
@@ -245,7 +245,7 @@ public class Gameinterfacecontroller : MonoBehaviour
     /// </summary>
     IEnumerator delay()
     {
-        yield return new WaitForSeconds(1.0f); ;
+        yield return new WaitForSeconds(1.0f);
         
         count++;
         Debug.Log("delay调用");
@@ -411,8 +411,7 @@ public class Gameinterfacecontroller : MonoBehaviour
 
         // Looks up the "clone" object here; disableGameDialog reuses this reference, so pausing
         // must come first.
-        xsymbol = GameObject.FindGameObjectWithTag("clone").gameObject;
-        xsymbol.SetActive(false);
+        xsymbol = GameObject.FindGameObjectWithTag("clone");
         xsymbol.SetActive(false);
         gun.SetActive(false);
 
@@ -522,8 +521,7 @@ public class Gameinterfacecontroller : MonoBehaviour
             crossHair[PlayerPrefs.GetInt("Heli Selection",1)-1].SetActive(false);
         }
         help.SetActive(false);
-        xsymbol = GameObject.FindGameObjectWithTag("clone").gameObject;
-        xsymbol.SetActive(false);
+        xsymbol = GameObject.FindGameObjectWithTag("clone");
         xsymbol.SetActive(false);
         gun.SetActive(false);
         guns.SetActive(false);
@@ -631,8 +629,8 @@ public class Gameinterfacecontroller : MonoBehaviour
 
         if (PlayerPrefs.GetInt("Heli Selection",1)==1)
         {
-            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>().GetComponent<Animation>()["topBlades4th"].speed = value;
-            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>().GetComponent<Animation>()["backBlades4th"].speed = value;
+            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["topBlades4th"].speed = value;
+            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["backBlades4th"].speed = value;
             mat[0].shader = Shader.Find("Transparent/Diffuse");
             float alp = 1f;
             // Fades the body out as power rises: opaque, less the value, so value 0.3 gives alpha 0.7.
@@ -646,8 +644,8 @@ public class Gameinterfacecontroller : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Heli Selection",1)==2)
         {
-            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>().GetComponent<Animation>()["top_blades_2nd Heli"].speed = value;
-            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>().GetComponent<Animation>()["tail_2nd Helicopter"].speed = value;
+            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["top_blades_2nd Heli"].speed = value;
+            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["tail_2nd Helicopter"].speed = value;
             mat[1].shader = Shader.Find("Transparent/Diffuse");
             float alp = 1f;
             mat[1].SetColor("_Color", new Color(mat[1].color.r, mat[1].color.g, mat[1].color.b, alp));
@@ -658,8 +656,8 @@ public class Gameinterfacecontroller : MonoBehaviour
         }
         else
         {
-            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>().GetComponent<Animation>()["top_blades_2nd Heli"].speed = value;
-            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>().GetComponent<Animation>()["tail_2nd Helicopter"].speed = value;
+            GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["top_blades_2nd Heli"].speed = value;
+            GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["tail_2nd Helicopter"].speed = value;
             mat[2].shader = Shader.Find("Transparent/Diffuse");
             float alp = 1f;
             mat[2].SetColor("_Color", new Color(mat[2].color.r, mat[2].color.g, mat[2].color.b, alp));
@@ -668,7 +666,7 @@ public class Gameinterfacecontroller : MonoBehaviour
             mat2[2].SetColor("_Color", new Color(mat2[2].color.r, mat2[2].color.g, mat2[2].color.b, (value / 2)));
         }
         // Engine pitch follows the slider, so value 0 is silent-pitch and 1 is normal.
-        GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().GetComponent<AudioSource>().pitch = value;
+        GameObject.FindGameObjectWithTag("Heli").GetComponent<AudioSource>().pitch = value;
 
         lastValue = value;
     }
