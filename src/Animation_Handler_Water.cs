@@ -56,7 +56,7 @@ public class Animation_Handler_Water : MonoBehaviour
         if (moveUp && other.gameObject.tag=="Player")
         {
             rescue.ResuedPeople++;
-            redBlip.gameObject.SetActive(false);
+            redBlip.SetActive(false);
 			// count2 limits the scoreboard animation and sound to the first rescue this object
 			// scores.
 			if(count2==0)
@@ -84,12 +84,12 @@ public class Animation_Handler_Water : MonoBehaviour
             altiCal.GetComponent<Altitude_Calculator>().cameraRotation = false;
             PlayerPrefs.SetFloat("camera", 0.0f);
             PlayerPrefs.SetFloat("camHeight", 11.10f);
-            mainController.gameObject.SetActive(true);
-            helicopterObject.gameObject.GetComponent<Helicopter_Physics>().functionBrakes(true);
+            mainController.SetActive(true);
+            helicopterObject.GetComponent<Helicopter_Physics>().functionBrakes(true);
             moveUp = false;
             // Resets the carrier to its lowered start position before hiding it, so the next lift
             // starts from the bottom.
-            carrier.gameObject.transform.localPosition = new Vector3(0.4000411f, -9.849998f, -0.3399564f);
+            carrier.transform.localPosition = new Vector3(0.4000411f, -9.849998f, -0.3399564f);
             carrier.transform.parent.gameObject.SetActive(false);
             // Deactivating this object ends its Update and triggers, so the rescue can't be
             // counted twice.
@@ -149,7 +149,7 @@ public class Animation_Handler_Water : MonoBehaviour
             
             // Only moves while the carrier is above y = -9.849998; at 1.5 units per second it
             // climbs about 0.025 per frame at 60 fps.
-            if (carrier.gameObject.transform.position.y > -9.849998f)
+            if (carrier.transform.position.y > -9.849998f)
             {
                 carrier.transform.Translate(-Vector3.down * Time.deltaTime * 1.5f);
             }

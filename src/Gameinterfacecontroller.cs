@@ -280,13 +280,13 @@ public class Gameinterfacecontroller : MonoBehaviour
     //---------------------------------------
     public void enableGameControls()
     {
-		joypad.gameObject.SetActive (true);
+		joypad.SetActive (true);
 
         // Relies on the scene holding "Final Heli Prefab Finals" with a "ParentHingeJoint" child;
         // Find returns null otherwise.
         GameObject.Find("Final Heli Prefab Finals").transform.Find("ParentHingeJoint").GetComponent<Helicopter_Physics>().mwogController = joypad.transform.Find("Values").gameObject;
 
-        pausepad.gameObject.SetActive(true);
+        pausepad.SetActive(true);
         pauseButton.SetActive(true);
         time.status = true;
 
@@ -340,8 +340,8 @@ public class Gameinterfacecontroller : MonoBehaviour
     public void disableGameControls()
     {
 
-		joypad.gameObject.SetActive (false);
-        pausepad.gameObject.SetActive(false);
+		joypad.SetActive (false);
+        pausepad.SetActive(false);
         time.status = false;
         pauseButton.SetActive(false);
         gun.SetActive(false);
@@ -390,8 +390,8 @@ public class Gameinterfacecontroller : MonoBehaviour
 		
 
         pauseDialogs = true;
-        joypad.gameObject.SetActive(false);
-        pausepad.gameObject.SetActive(false);
+        joypad.SetActive(false);
+        pausepad.SetActive(false);
         pauseDialog.SetActive(true);
         Skip.SetActive(false);
 
@@ -493,8 +493,8 @@ public class Gameinterfacecontroller : MonoBehaviour
     public void enableHelpDialog()
     {
         pauseDialogs = true;
-        joypad.gameObject.SetActive(false);
-        pausepad.gameObject.SetActive(false);
+        joypad.SetActive(false);
+        pausepad.SetActive(false);
         nhlp.SetActive(true);
         phlp.SetActive(true);
 
@@ -741,7 +741,7 @@ public class Gameinterfacecontroller : MonoBehaviour
         {
             disableWeapon(ammoRoster);
             guns.GetComponent<AudioSource>().Play();
-            guns.gameObject.GetComponent<Animation>().Play("selectAmmo");
+            guns.GetComponent<Animation>().Play("selectAmmo");
             gun.SetActive(true);
             ammoRoster = newWeapon;
         }
@@ -749,7 +749,7 @@ public class Gameinterfacecontroller : MonoBehaviour
         {
             disableWeapon(ammoRoster);
             missiles.GetComponent<AudioSource>().Play();
-            missiles.gameObject.GetComponent<Animation>().Play("selectAmmo");
+            missiles.GetComponent<Animation>().Play("selectAmmo");
             missile.SetActive(true);
             ammoRoster = newWeapon;
         }
@@ -757,7 +757,7 @@ public class Gameinterfacecontroller : MonoBehaviour
         {
             disableWeapon(ammoRoster);
             gmissiles.GetComponent<AudioSource>().Play();
-            gmissiles.gameObject.GetComponent<Animation>().Play("selectAmmo");
+            gmissiles.GetComponent<Animation>().Play("selectAmmo");
             guidedsystem.SetActive(true);
             ammoRoster = newWeapon;
         }
@@ -766,17 +766,17 @@ public class Gameinterfacecontroller : MonoBehaviour
     {
         if (weapon == 1)
         {
-            guns.gameObject.GetComponent<Animation>().Play("unactive");
+            guns.GetComponent<Animation>().Play("unactive");
             gun.SetActive(false);
         }
         else if (weapon == 2)
         {
-            missiles.gameObject.GetComponent<Animation>().Play("unactive");
+            missiles.GetComponent<Animation>().Play("unactive");
             missile.SetActive(false);
         }
         else if (weapon == 3)
         {
-            gmissiles.gameObject.GetComponent<Animation>().Play("unactive");
+            gmissiles.GetComponent<Animation>().Play("unactive");
             guidedsystem.SetActive(false);
         }
     }

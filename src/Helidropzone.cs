@@ -14,7 +14,7 @@ public class Helidropzone : MonoBehaviour {
     {
         if (other.gameObject.tag == "Player")
         {
-            (gameObject.transform.parent).gameObject.SetActive(false);
+            gameObject.transform.parent.gameObject.SetActive(false);
             for(int i=0;i< peoples.Length;i++)
             {
                 peoples[i].GetComponent<Animation_Handler_Water>().pickUp = true;
