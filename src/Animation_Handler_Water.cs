@@ -136,8 +136,8 @@ public class Animation_Handler_Water : MonoBehaviour
             transform.parent = tBattached.transform;
             lift = true;
             gameObject.GetComponent<Animation>().Stop();
-            gameObject.transform.localPosition = new Vector3(0, 0, 0);
-            transform.localRotation = Quaternion.Euler(0, 0, 0);
+            gameObject.transform.localPosition = Vector3.zero;
+            transform.localRotation = Quaternion.identity;
             pickUp = false;
             moveUp = true;
             // Swaps the sphere trigger for the capsule collider once the person is carried.
