@@ -632,9 +632,8 @@ public class Gameinterfacecontroller : MonoBehaviour
             GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["topBlades4th"].speed = value;
             GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["backBlades4th"].speed = value;
             mat[0].shader = Shader.Find("Transparent/Diffuse");
-            // Fades the body out as power rises: opaque, less the value, so value 0.3 gives alpha 0.7.
-            mat[0].SetColor("_Color", new Color(mat[0].color.r, mat[0].color.g, mat[0].color.b, 1.0f));
-            mat[0].SetColor("_Color", new Color(mat[0].color.r, mat[0].color.g, mat[0].color.b, mat[0].color.a - value));
+            // Fades the body out as power rises: value 0.3 gives alpha 0.7.
+            mat[0].SetColor("_Color", new Color(mat[0].color.r, mat[0].color.g, mat[0].color.b, 1.0f - value));
 
             // Second material fades in to half, e.g. value 1 gives alpha 0.5.
             mat2[0].SetColor("_Color", new Color(mat2[0].color.r, mat2[0].color.g, mat2[0].color.b, (value / 2)));
@@ -646,8 +645,7 @@ public class Gameinterfacecontroller : MonoBehaviour
             GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["top_blades_2nd Heli"].speed = value;
             GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["tail_2nd Helicopter"].speed = value;
             mat[1].shader = Shader.Find("Transparent/Diffuse");
-            mat[1].SetColor("_Color", new Color(mat[1].color.r, mat[1].color.g, mat[1].color.b, 1.0f));
-            mat[1].SetColor("_Color", new Color(mat[1].color.r, mat[1].color.g, mat[1].color.b, mat[1].color.a - value));
+            mat[1].SetColor("_Color", new Color(mat[1].color.r, mat[1].color.g, mat[1].color.b, 1.0f - value));
 
             mat2[1].SetColor("_Color", new Color(mat2[1].color.r, mat2[1].color.g, mat2[1].color.b, (value / 2)));
 
@@ -657,8 +655,7 @@ public class Gameinterfacecontroller : MonoBehaviour
             GameObject.FindGameObjectWithTag("blades").GetComponent<Animation>()["top_blades_2nd Heli"].speed = value;
             GameObject.FindGameObjectWithTag("bblades").GetComponent<Animation>()["tail_2nd Helicopter"].speed = value;
             mat[2].shader = Shader.Find("Transparent/Diffuse");
-            mat[2].SetColor("_Color", new Color(mat[2].color.r, mat[2].color.g, mat[2].color.b, 1.0f));
-            mat[2].SetColor("_Color", new Color(mat[2].color.r, mat[2].color.g, mat[2].color.b, mat[2].color.a - value));
+            mat[2].SetColor("_Color", new Color(mat[2].color.r, mat[2].color.g, mat[2].color.b, 1.0f - value));
 
             mat2[2].SetColor("_Color", new Color(mat2[2].color.r, mat2[2].color.g, mat2[2].color.b, (value / 2)));
         }
